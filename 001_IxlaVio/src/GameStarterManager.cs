@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameStarterManager : MonoBehaviour {
+
+    public GameObject Loading;
+
+    bool Loaded;
+
+    public float Number;
+
+    // Use this for initialization
+    void Start () {
+        Time.timeScale = 1;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        Number += 1 * Time.deltaTime;
+        if(Number >= 10)
+        {
+            Handheld.PlayFullScreenMovie("Game Starter.mp4", Color.black, FullScreenMovieControlMode.Hidden);
+            if (!Loaded)
+            {
+                Loading.SetActive(true);
+                Application.LoadLevel("House");
+                Loaded = true;
+            }
+        }
+	}
+}

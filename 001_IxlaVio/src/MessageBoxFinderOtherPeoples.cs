@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class MessageBoxFinderOtherPeoples : MonoBehaviour {
+
+    RectTransform Parent;
+    bool ParentFind;
+	
+	void Update ()
+    {
+        if (!ParentFind)
+        {
+            Parent = GameObject.FindGameObjectWithTag("MessageBox").GetComponent<RectTransform>();
+            this.gameObject.GetComponent<RectTransform>().SetParent(Parent);
+            ParentFind = true;
+        }
+        // スケール
+        if (this.gameObject.GetComponent<RectTransform>().localScale.z > 1f)
+        {
+            this.gameObject.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+        }
+    }
+}
