@@ -4,6 +4,11 @@ using UnityEngine;
 [Serializable]
 public partial class CameraRotationTouch : MonoBehaviour
 {
+	private float xAngle;
+	private float xAngTemp;
+	private Vector2 firstpoint;
+	private Vector2 secondpoint;
+
 	public CameraRotationTouch()
 	{
 	}

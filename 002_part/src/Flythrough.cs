@@ -4,6 +4,11 @@ using UnityEngine;
 [Serializable]
 public partial class FlyThrough : MonoBehaviour
 {
+	public float lookSpeed;
+	public float moveSpeed;
+	private float rotationX;
+	private float rotationY;
+
 	public FlyThrough()
 	{
 		lookSpeed = 15f;

@@ -5,6 +5,8 @@ using UnityEngine;
 [Serializable]
 public partial class Manager : MonoBehaviour
 {
+	public GameObject CameraFake;
+
 	public virtual void Start()
 	{
 		StartCoroutine(CameraOFF());
