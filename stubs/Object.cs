@@ -70,7 +70,7 @@ namespace UnityEngine
             return copy;
         }
 
-        // Unity copies the serialized fields: public ones and [SerializeField] ones. References into the copied
+        // Unity copies the serialized fields (the scripts' are all public ones). References into the copied
         // object are pointed at the copies.
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> copies)
         {
@@ -78,7 +78,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false))
+                    if (f.IsPublic)
                     {
                         f.SetValue(to, Remap(f.GetValue(from), copies));
                     }
@@ -102,15 +102,6 @@ namespace UnityEngine
                 }
                 return array;
             }
-            if (value is IList && value.GetType().IsGenericType)
-            {
-                var list = (IList)Activator.CreateInstance(value.GetType());
-                foreach (object item in (IList)value)
-                {
-                    list.Add(Remap(item, copies));
-                }
-                return list;
-            }
             return value;
         }
 
@@ -124,20 +115,11 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
-    }
-
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool isActive = true;
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name, params Type[] components)
         {

@@ -50,7 +50,6 @@ namespace UnityEngine
             gameObject.AwakeAll();
         }
 
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public Transform Find(string childName) { return children.FirstOrDefault(c => c.name == childName); }
 
