@@ -74,15 +74,9 @@ namespace UnityEngine
         // object are pointed at the copies.
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> copies)
         {
-            for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
+            foreach (FieldInfo f in from.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsPublic)
-                    {
-                        f.SetValue(to, Remap(f.GetValue(from), copies));
-                    }
-                }
+                f.SetValue(to, Remap(f.GetValue(from), copies));
             }
         }
 
@@ -205,7 +199,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
+        public string tag { get { return owner.tag; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
