@@ -35,11 +35,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject g in Scene.ToList())
-            {
-                Remove(g);
-            }
-            Scene.Clear();
+            ClearScene();
             PendingDestroy.Clear();
             PendingLevel = null;
             SceneBuilder = null;
@@ -88,10 +84,7 @@ namespace UnityEngine
         // Loads a level now, as the engine does at the end of a frame: the old scene's objects go.
         public static void LoadLevel(string name)
         {
-            foreach (GameObject g in Scene.ToList())
-            {
-                Remove(g);
-            }
+            ClearScene();
             Application.loadedLevelName = name;
             Loading = true;
             try
@@ -173,27 +166,15 @@ namespace UnityEngine
         }
 
         // The EventSystem: a press, drag or release on a UI object at a screen point.
-        public static void PointerDown(GameObject target, Vector2 position)
-        {
-            foreach (IPointerDownHandler h in target.GetComponents<IPointerDownHandler>())
-            {
-                h.OnPointerDown(new PointerEventData { position = position });
-            }
-        }
+        public static void PointerDown(GameObject target, Vector2 position) { Pointer<IPointerDownHandler>(target, position, (h, e) => h.OnPointerDown(e)); }
+        public static void Drag(GameObject target, Vector2 position) { Pointer<IDragHandler>(target, position, (h, e) => h.OnDrag(e)); }
+        public static void PointerUp(GameObject target, Vector2 position) { Pointer<IPointerUpHandler>(target, position, (h, e) => h.OnPointerUp(e)); }
 
-        public static void Drag(GameObject target, Vector2 position)
+        static void Pointer<T>(GameObject target, Vector2 position, Action<T, PointerEventData> handle)
         {
-            foreach (IDragHandler h in target.GetComponents<IDragHandler>())
+            foreach (T h in target.GetComponents<T>())
             {
-                h.OnDrag(new PointerEventData { position = position });
-            }
-        }
-
-        public static void PointerUp(GameObject target, Vector2 position)
-        {
-            foreach (IPointerUpHandler h in target.GetComponents<IPointerUpHandler>())
-            {
-                h.OnPointerUp(new PointerEventData { position = position });
+                handle(h, new PointerEventData { position = position });
             }
         }
 
@@ -219,6 +200,15 @@ namespace UnityEngine
             {
                 b.awoken = true;
                 Call(b, "Awake");
+            }
+        }
+
+        // Removes every object of the scene, each root with its children.
+        static void ClearScene()
+        {
+            foreach (GameObject g in Scene.Where(g => g.transform.parent == null).ToList())
+            {
+                Remove(g);
             }
         }
 
