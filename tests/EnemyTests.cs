@@ -16,7 +16,7 @@ public class EnemyTests : GameTest
     }
 
     // An enemy as its prefab is made: the manager with its agent, animation and sound, and the blood prefab.
-    static Component Enemy(Type manager, Vector3 position)
+    internal static Component Enemy(Type manager, Vector3 position)
     {
         GameObject enemy = Make("Enemy", "Enemy");
         enemy.transform.position = position;
@@ -177,17 +177,11 @@ public class SpawnerTests : GameTest
         Vector3 c = navMeshCorner;
         Host.SetNavMesh(new[] { c, c + new Vector3(10, 0, 0), c + new Vector3(0, 0, 10) }, new[] { 0, 1, 2 });
         var spawner = Add<EnemyManager>("Enemy Manager");
-        var zombie = Make("Zombie", "Enemy").AddComponent<BabyZombieManager>();
-        zombie.Enemy = zombie.gameObject;
-        zombie.EnemyNavMeshAgent = zombie.gameObject.AddComponent<NavMeshAgent>();
-        zombie.EnemyAnimations = zombie.gameObject.AddComponent<Animation>();
-        zombie.EnemyFollowSound = zombie.gameObject.AddComponent<AudioSource>();
-        var nurse = Make("Nurse", "Enemy").AddComponent<NurseOneManager>();
-        nurse.Enemy = nurse.gameObject;
-        nurse.EnemyNavMeshAgent = nurse.gameObject.AddComponent<NavMeshAgent>();
-        nurse.EnemyAnimations = nurse.gameObject.AddComponent<Animation>();
-        nurse.EnemyFollowSound = nurse.gameObject.AddComponent<AudioSource>();
-        spawner.Characters = new[] { Host.MakePrefab(zombie.gameObject), Host.MakePrefab(nurse.gameObject) };
+        GameObject zombie = EnemyTests.Enemy(typeof(BabyZombieManager), Vector3.zero).gameObject;
+        zombie.name = "Zombie";
+        GameObject nurse = EnemyTests.Enemy(typeof(NurseOneManager), Vector3.zero).gameObject;
+        nurse.name = "Nurse";
+        spawner.Characters = new[] { Host.MakePrefab(zombie), Host.MakePrefab(nurse) };
         spawner.SpawerParticleSystem = Host.MakePrefab(Make("Spawn Particles", "Particles"));
         return spawner;
     }
