@@ -12,7 +12,20 @@ public class EnemyTests : GameTest
     public EnemyTests()
     {
         player = Make("Player", "Player");
-        Host.SetNavMesh(new[] { new Vector3(100, 0, 100), new Vector3(110, 0, 100), new Vector3(100, 0, 110) }, new[] { 0, 1, 2 });
+        NavMeshOfTwoTriangles(new Vector3(100, 0, 100));
+    }
+
+    // Two triangles apart, their corners from c and from c + (30, 0, 0).
+    internal static void NavMeshOfTwoTriangles(Vector3 c)
+    {
+        Vector3 x = new Vector3(10, 0, 0), z = new Vector3(0, 0, 10), d = new Vector3(30, 0, 0);
+        Host.SetNavMesh(new[] { c, c + x, c + z, c + d, c + d + x, c + d + z }, new[] { 0, 1, 2, 3, 4, 5 });
+    }
+
+    // Within one of the two triangles, not only on an edge of it.
+    internal static bool InsideTheNavMesh(Vector3 p, Vector3 c)
+    {
+        return new[] { p - c, p - c - new Vector3(30, 0, 0) }.Any(q => q.x > 0 && q.z > 0 && q.x + q.z < 10 && q.y == 0);
     }
 
     // An enemy as its prefab is made: the manager with its agent, animation and sound, and the blood prefab.
@@ -42,11 +55,6 @@ public class EnemyTests : GameTest
             f.SetValue(script, 0);
         }
         Set(script, "WalkOrIdleRandom", walkOrIdle);
-    }
-
-    static bool InsideTheNavMesh(Vector3 p)
-    {
-        return p.x >= 100 && p.z >= 100 && p.x + p.z <= 210.001f && p.y == 0;
     }
 
     [Theory]
@@ -98,7 +106,7 @@ public class EnemyTests : GameTest
         Frames(240);
         Assert.Equal(enemy.transform.position, agent.destination);
         Frames(15);
-        Assert.True(InsideTheNavMesh(agent.destination));
+        Assert.True(InsideTheNavMesh(agent.destination, new Vector3(100, 0, 100)));
         Assert.True(animation.IsPlaying(chase));
 
         player.transform.position = new Vector3(3, 0, 11);
@@ -142,6 +150,15 @@ public class EnemyTests : GameTest
         Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
     }
 
+    [Fact]
+    public void EveryNightmareFiveChasesRunningOrWalking()
+    {
+        Component[] enemies = Enumerable.Range(0, 8).Select(i => Enemy(typeof(NightmareFiveManager), new Vector3(i, 0, 10))).ToArray();
+        Frames(1);
+        Assert.All(enemies, e => Assert.True(e.GetComponent<NavMeshAgent>().speed == 4 && e.GetComponent<Animation>().IsPlaying("thc5_armature_O|run")
+            || e.GetComponent<NavMeshAgent>().speed == 2.5f && e.GetComponent<Animation>().IsPlaying("thc5_armature_O|walk")));
+    }
+
     [Theory]
     [InlineData(typeof(DeadBodyUnderSomthing), "Idle", "Idle_other")]
     [InlineData(typeof(СorpseDead), "Dead", "shout")]
@@ -174,8 +191,7 @@ public class SpawnerTests : GameTest
     {
         Host.LoadLevel(level);
         Make("Player", "Player").transform.position = new Vector3(20, 0, 20);
-        Vector3 c = navMeshCorner;
-        Host.SetNavMesh(new[] { c, c + new Vector3(10, 0, 0), c + new Vector3(0, 0, 10) }, new[] { 0, 1, 2 });
+        EnemyTests.NavMeshOfTwoTriangles(navMeshCorner);
         var spawner = Add<EnemyManager>("Enemy Manager");
         GameObject zombie = EnemyTests.Enemy(typeof(BabyZombieManager), Vector3.zero).gameObject;
         zombie.name = "Zombie";
@@ -195,13 +211,13 @@ public class SpawnerTests : GameTest
         PlayUntil(5.1f);
         GameObject copy = GameObject.FindGameObjectsWithTag("Enemy").Single();
         Vector3 p = copy.transform.position;
-        Assert.True(p.x >= 20 && p.z >= 20 && p.x + p.z <= 50.001f);
         Assert.Contains(copy.name, new[] { "Zombie(Clone)", "Nurse(Clone)" });
         Assert.True(copy.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(p, spawner.SpawerParticleSystemFinder.transform.position);
 
         PlayUntil(30);
         Assert.Equal(4, GameObject.FindGameObjectsWithTag("Enemy").Length);
+        Assert.All(GameObject.FindGameObjectsWithTag("Enemy"), e => Assert.True(EnemyTests.InsideTheNavMesh(e.transform.position, new Vector3(20, 0, 20))));
         Assert.Same(spawner.SpawerParticleSystemFinder, GameObject.FindGameObjectsWithTag("Particles").Single());
     }
 

@@ -135,7 +135,7 @@ public class ButcherManager : MonoBehaviour
         UnityEngine.AI.NavMeshTriangulation navMeshData = UnityEngine.AI.NavMesh.CalculateTriangulation();
 
         // Pick a random indice in the nav mesh
-        int t = Random.Range(0, navMeshData.indices.Length - 3);
+        int t = Random.Range(0, navMeshData.indices.Length / 3) * 3;
 
         // Select a random point on it
         Vector3 point = Vector3.Lerp(navMeshData.vertices[navMeshData.indices[t]], navMeshData.vertices[navMeshData.indices[t + 1]], Random.value);

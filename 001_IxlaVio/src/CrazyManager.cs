@@ -152,7 +152,7 @@ public class CrazyManager : MonoBehaviour
     {
         NavMeshTriangulation TriangulationLocation = NavMesh.CalculateTriangulation();
 
-        int IndexNullber = UnityEngine.Random.Range(0, TriangulationLocation.indices.Length - 3);
+        int IndexNullber = UnityEngine.Random.Range(0, TriangulationLocation.indices.Length / 3) * 3;
 
         Vector3 PositionZeroIndex = Vector3.Lerp(TriangulationLocation.vertices[TriangulationLocation.indices[IndexNullber]], TriangulationLocation.vertices[TriangulationLocation.indices[IndexNullber + 1]], UnityEngine.Random.value);
 

@@ -105,7 +105,7 @@ public class MechanicManager : MonoBehaviour {
 
 		int maxIndices = navMeshData.indices.Length - 3;
 		// pick the first indice of a random triangle in the nav mesh
-		int firstVertexSelected = Random.Range(0, maxIndices);
+		int firstVertexSelected = Random.Range(0, maxIndices / 3 + 1) * 3;
 		// pick a random position inside that triangle
 		Vector3 point = Vector3.Lerp(navMeshData.vertices[navMeshData.indices[firstVertexSelected]], navMeshData.vertices[navMeshData.indices[firstVertexSelected + 1]], Random.value);
 		point = Vector3.Lerp(point, navMeshData.vertices[navMeshData.indices[firstVertexSelected + 2]], Random.value);

@@ -107,11 +107,11 @@ public class MeleeZombieOneManager : MonoBehaviour
     {     
         NavMeshTriangulation triangulation = NavMesh.CalculateTriangulation();
         
-        int vertexIndex = Random.Range(0, triangulation.indices.Length - 3);
+        int vertexIndex = Random.Range(0, triangulation.indices.Length / 3) * 3;
      
         Vector3 point = Vector3.Lerp(triangulation.vertices[triangulation.indices[vertexIndex]],
         triangulation.vertices[triangulation.indices[vertexIndex + 1]], Random.value);
-        Vector3.Lerp(point, triangulation.vertices[triangulation.indices[vertexIndex + 2]], Random.value);
+        point = Vector3.Lerp(point, triangulation.vertices[triangulation.indices[vertexIndex + 2]], Random.value);
         return point;
     } 
 

@@ -46,7 +46,7 @@ public class NightmareFiveManager : MonoBehaviour
 	{
 		Player = GameObject.FindGameObjectWithTag ("Player");
 		
-		RandomeAnim1 = Random.Range (0, 3);
+		RandomeAnim1 = Random.Range (0, 2);
 		
 		RandomeAnim2 = Random.Range (0, 2);
 		
@@ -207,11 +207,11 @@ if (RandomeAnim3 == 0) {
 		
 		Vector3 point;
 		
-		firstVertexSelected = Random.Range (0, maxIndices);
+		firstVertexSelected = Random.Range (0, maxIndices / 3 + 1) * 3;
 		
 		point = Vector3.Lerp (navMeshData.vertices [navMeshData.indices [firstVertexSelected]], navMeshData.vertices [navMeshData.indices [firstVertexSelected + 1]], Random.value);
 		
-		Vector3.Lerp (point, navMeshData.vertices [navMeshData.indices [firstVertexSelected + 2]], Random.value);
+		point = Vector3.Lerp (point, navMeshData.vertices [navMeshData.indices [firstVertexSelected + 2]], Random.value);
 
 		return point;
 	}

@@ -205,11 +205,11 @@ public class NightmareFourManager : MonoBehaviour
 
 		Vector3 point;
 
-		firstVertexSelected = Random.Range (0, maxIndices);
+		firstVertexSelected = Random.Range (0, maxIndices / 3 + 1) * 3;
 
 		point = Vector3.Lerp (navMeshData.vertices [navMeshData.indices [firstVertexSelected]], navMeshData.vertices [navMeshData.indices [firstVertexSelected + 1]], Random.value);
 
-		Vector3.Lerp (point, navMeshData.vertices [navMeshData.indices [firstVertexSelected + 2]], Random.value);
+		point = Vector3.Lerp (point, navMeshData.vertices [navMeshData.indices [firstVertexSelected + 2]], Random.value);
 
 		return point;
 	}

@@ -122,9 +122,9 @@ public class NightmareTwoManager : MonoBehaviour
     {
         NavMeshTriangulation navMeshTriangulation = NavMesh.CalculateTriangulation();
         int maxIndex = navMeshTriangulation.indices.Length - 3;
-        int firstVertexSelected = UnityEngine.Random.Range(0, maxIndex);
+        int firstVertexSelected = UnityEngine.Random.Range(0, maxIndex / 3 + 1) * 3;
         Vector3 point = Vector3.Lerp(navMeshTriangulation.vertices[navMeshTriangulation.indices[firstVertexSelected]], navMeshTriangulation.vertices[navMeshTriangulation.indices[firstVertexSelected + 1]], UnityEngine.Random.value);
-        Vector3.Lerp(point, navMeshTriangulation.vertices[navMeshTriangulation.indices[firstVertexSelected + 2]], UnityEngine.Random.value);
+        point = Vector3.Lerp(point, navMeshTriangulation.vertices[navMeshTriangulation.indices[firstVertexSelected + 2]], UnityEngine.Random.value);
         return point;
     }
     private void OnCollisionEnter(Collision collisionInfo)

@@ -105,11 +105,11 @@ public class NurseTwoManager : MonoBehaviour {
 		NavMeshTriangulation navMeshData = NavMesh.CalculateTriangulation();
 		int maxIndices = navMeshData.indices.Length - 3;
 		
-		int firstVertexSelected = Random.Range(0, maxIndices);
+		int firstVertexSelected = Random.Range(0, maxIndices / 3 + 1) * 3;
 		
 		Vector3 point = Vector3.Lerp(navMeshData.vertices[navMeshData.indices[firstVertexSelected]], navMeshData.vertices[navMeshData.indices[firstVertexSelected + 1]], Random.value);
 		
-		Vector3.Lerp(point, navMeshData.vertices[navMeshData.indices[firstVertexSelected + 2]], Random.value);
+		point = Vector3.Lerp(point, navMeshData.vertices[navMeshData.indices[firstVertexSelected + 2]], Random.value);
 		
 		return point;
 	}

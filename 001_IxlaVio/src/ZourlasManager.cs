@@ -109,7 +109,7 @@ public class ZourlasManager : MonoBehaviour {
     Vector3 GetRandomLocation()
     {
         NavMeshTriangulation navMeshData = NavMesh.CalculateTriangulation();
-        int t = Random.Range(0, navMeshData.indices.Length - 3);
+        int t = Random.Range(0, navMeshData.indices.Length / 3) * 3;
         Vector3 point = Vector3.Lerp(navMeshData.vertices[navMeshData.indices[t]], navMeshData.vertices[navMeshData.indices[t + 1]], Random.value);
         point = Vector3.Lerp(point, navMeshData.vertices[navMeshData.indices[t + 2]], Random.value);
         return point;
