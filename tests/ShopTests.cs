@@ -129,6 +129,14 @@ public class ShopTests : GameTest
         Frames(1);
         Assert.Equal(new[] { false, false, true }, FiltersOn(camera));
         Assert.False(FilterManager.ResetFilter);
+
+        FilterManager.ResetAllFilter = true;
+        Frames(1);
+        Assert.Equal(new[] { false, false, false }, FiltersOn(camera));
+        FilterManager.FilterUseCount = 0;
+        FilterManager.ResetFilter = true;
+        Frames(1);
+        Assert.Equal(new[] { true, false, false }, FiltersOn(camera));
     }
 
     [Fact]

@@ -56,7 +56,7 @@ public class FilterManager : MonoBehaviour {
             {
                 DisableComponents(c);
             }
-            ResetFilter = false;
+            ResetAllFilter = false;
         }
     }
 
