@@ -155,6 +155,8 @@ public class PlayerWorldTests : PlayerTest
         wheel.SliderSensor.value = -25;
         Frames(2);
         Assert.Equal(2, Heading(car), 3);
+        right = wheel.transform.right;
+        Assert.Equal(-25, System.Math.Atan2(right.y, right.x) * 180 / System.Math.PI, 2);
         wheel.SliderSensor.value = 10;
         Frames(1);
         Assert.Equal(2, Heading(car), 3);

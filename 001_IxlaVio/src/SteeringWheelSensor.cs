@@ -11,7 +11,7 @@ public class SteeringWheelSensor : MonoBehaviour {
 
 	void Update () {
 
-		gameObject.GetComponent<RectTransform> ().Rotate(new Vector3(0, 0, SliderSensor.value));
+		gameObject.GetComponent<RectTransform> ().localRotation = Quaternion.Euler(0, 0, SliderSensor.value);
 
 		if (CarMotor.SpeedOtherScript > 0.5f || CarMotor.SpeedOtherScript < -0.5f) { 
 
