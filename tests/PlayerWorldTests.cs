@@ -215,6 +215,9 @@ public class CameraTests : GameTest
         Host.SetTouches(new Touch { position = new Vector2(500, 300), phase = TouchPhase.Moved });
         Frames(1);
         Assert.Equal(128 * 180f / Screen.width, Heading(camera.gameObject), 3);
+        Host.SetTouches(new Touch { position = new Vector2(900, 300), phase = TouchPhase.Moved });
+        Frames(1);
+        Assert.Equal((128 + 700) * 180f / Screen.width, Heading(camera.gameObject), 3);
     }
 
     [Fact]

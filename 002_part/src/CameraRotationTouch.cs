@@ -24,7 +24,7 @@ public partial class CameraRotationTouch : MonoBehaviour
 		if (Input.touchCount > 0)
 		{
 			Touch touch = Input.GetTouch(0);
-			if (!(touch.position.x <= Screen.width/2))
+			if (!(touch.position.x <= Screen.width/2) || touch.phase == TouchPhase.Began)
 			{
 				if (Input.GetTouch(0).phase == TouchPhase.Began)
 				{
