@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's AndroidJavaClass/AndroidJavaObject, reaching the phone's camera
-// (android.hardware.Camera) as a device: "open" gives the camera when the phone has one, its parameters
-// keep the flash mode that setFlashMode sets, and setParameters applies them to the camera.
+// (android.hardware.Camera) as a device: "open" gives the camera when the phone has one and fails while it
+// is held, until "release"; its parameters keep the flash mode that setFlashMode sets, and setParameters
+// applies them to the camera.
 using System;
 
 namespace UnityEngine
@@ -18,7 +19,8 @@ namespace UnityEngine
 
         internal sealed class Camera : AndroidJavaObject
         {
-            string flashMode = "off";
+            internal string flashMode = "off";
+            internal bool held;
 
             internal override object Invoke(string methodName, object[] args)
             {
@@ -30,6 +32,9 @@ namespace UnityEngine
                         flashMode = ((Parameters)args[0]).flashMode;
                         return null;
                     case "startPreview":
+                        return null;
+                    case "release":
+                        held = false;
                         return null;
                     default:
                         return base.Invoke(methodName, args);
@@ -68,6 +73,11 @@ namespace UnityEngine
         {
             if (className == "android.hardware.Camera" && methodName == "open")
             {
+                if (PhoneCamera.held)
+                {
+                    throw new InvalidOperationException("java.lang.RuntimeException: Fail to connect to camera service");
+                }
+                PhoneCamera.held = Host.PhoneHasCamera;
                 return (ReturnType)(object)(Host.PhoneHasCamera ? PhoneCamera : null);
             }
             throw new InvalidOperationException("java.lang.NoSuchMethodError: " + className + "." + methodName);

@@ -32,6 +32,7 @@ namespace UnityEngine
 
         // The phone's hardware: whether it has a camera for the flashlight.
         public static bool PhoneHasCamera = true;
+        public static string PhoneFlashMode { get { return AndroidJavaClass.PhoneCamera.flashMode; } }
 
         public static void Reset()
         {

@@ -3,36 +3,31 @@ using Xunit;
 
 public class FlashlightTests : GameTest
 {
-    static string FlashMode()
-    {
-        AndroidJavaObject camera = new AndroidJavaClass("android.hardware.Camera").CallStatic<AndroidJavaObject>("open", 0);
-        return camera.Call<AndroidJavaObject>("getParameters").Call<string>("getFlashMode");
-    }
-
     [Fact]
     public void TheFlashlightTurnsThePhonesTorchOnAndOffAndOffWhenLeaving()
     {
         var flashlight = Add<FlashlightLEDReal>("Flashlight");
         FlashlightLEDReal.StartFlashlightLED = true;
         Frames(1);
-        Assert.Equal("torch", FlashMode());
+        Assert.Equal("torch", Host.PhoneFlashMode);
         Assert.True(flashlight.FlashlightActivity);
         PlayUntil(2.9f);
         Assert.True(FlashlightLEDReal.StartFlashlightLED);
         PlayUntil(3.1f);
         Assert.False(FlashlightLEDReal.StartFlashlightLED);
-        Assert.Equal("torch", FlashMode());
+        Assert.Equal("torch", Host.PhoneFlashMode);
 
         FlashlightLEDReal.StopFlashlightLED = true;
         Frames(1);
-        Assert.Equal("off", FlashMode());
+        Assert.Equal("off", Host.PhoneFlashMode);
         Assert.False(flashlight.FlashlightActivity);
 
         FlashlightLEDReal.StopFlashlightLED = false;
         FlashlightLEDReal.StartFlashlightLED = true;
         Frames(1);
         Host.LoadLevel("Menu");
-        Assert.Equal("off", FlashMode());
+        Assert.Equal("off", Host.PhoneFlashMode);
+        Assert.NotNull(new AndroidJavaClass("android.hardware.Camera").CallStatic<AndroidJavaObject>("open", 0));
     }
 
     [Fact]

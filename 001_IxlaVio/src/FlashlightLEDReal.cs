@@ -45,7 +45,10 @@ public class FlashlightLEDReal : MonoBehaviour
         int camID = 0;
        
 
-        camera1 = cameraClass.CallStatic<AndroidJavaObject>("open", camID);
+        if (camera1 == null)
+        {
+            camera1 = cameraClass.CallStatic<AndroidJavaObject>("open", camID);
+        }
 
         if (camera1 != null)
         {
@@ -64,6 +67,10 @@ public class FlashlightLEDReal : MonoBehaviour
     void OnDestroy()
     {
         FL_Stop(); // turn off the flash
+        if (camera1 != null)
+        {
+            camera1.Call("release"); // give the camera back to the phone
+        }
     }
 
     private void FL_Stop()
