@@ -161,7 +161,7 @@ public class EnemyTests : GameTest
 
     [Theory]
     [InlineData(typeof(DeadBodyUnderSomthing), "Idle", "Idle_other")]
-    [InlineData(typeof(СorpseDead), "Dead", "shout")]
+    [InlineData(typeof(CorpseDead), "Dead", "shout")]
     public void DeadBodiesPlayOneOfTheirClipsAndSoundOnlyNearThePlayer(Type body, string first, string second)
     {
         GameObject corpse = Make("Corpse");

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class СorpseDead : MonoBehaviour {
+public class CorpseDead : MonoBehaviour {
     public GameObject Player;
     private Animation Anim;
     private int RandomAnim;
