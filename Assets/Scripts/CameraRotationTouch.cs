@@ -9,10 +9,6 @@ public partial class CameraRotationTouch : MonoBehaviour
 	private Vector2 firstpoint;
 	private Vector2 secondpoint;
 
-	public CameraRotationTouch()
-	{
-	}
-
 	public virtual void Start()
 	{
 		xAngle = 0;
@@ -40,9 +36,5 @@ public partial class CameraRotationTouch : MonoBehaviour
 				}
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -25,8 +25,4 @@ public partial class FlyThrough : MonoBehaviour
 		this.transform.position += this.transform.forward * moveSpeed * Input.GetAxis("Vertical");
 		this.transform.position += this.transform.right * moveSpeed * Input.GetAxis("Horizontal");
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -21,8 +21,4 @@ public partial class Manager : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 		CameraFake.active = false;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -21,8 +21,4 @@ public partial class PulseLight : MonoBehaviour
 		float val = Mathf.Cos(phase) * 11 + 11;
 		this.GetComponent<Light>().intensity = val;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -19,8 +19,4 @@ public partial class UVScroller_water : MonoBehaviour
 		material.SetTextureOffset("_HeightTex", new Vector2(time / 2, time));
 		material.SetTextureOffset("_FoamTex", new Vector2(time / 4, time * 1));
 	}
-
-	public virtual void Main()
-	{
-	}
 }
