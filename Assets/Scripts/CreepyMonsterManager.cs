@@ -166,7 +166,7 @@ public class CreepyMonsterManager : MonoBehaviour
 				if (Health <= 0) {
 					Health = 0;
 					
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					
 					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					
@@ -189,7 +189,7 @@ public class CreepyMonsterManager : MonoBehaviour
 				
 				if (Health <= 0) {
 					Health = 0;
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					
 					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					
@@ -212,7 +212,7 @@ public class CreepyMonsterManager : MonoBehaviour
 				
 				if (Health <= 0) {
 					Health = 0;
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					
 					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					
@@ -237,7 +237,7 @@ public class CreepyMonsterManager : MonoBehaviour
 			
 			if (Health <= 0) {
 				Health = 0;
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
 				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
@@ -260,7 +260,7 @@ public class CreepyMonsterManager : MonoBehaviour
 			
 			if (Health <= 0) {
 				Health = 0;
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
 				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
@@ -283,7 +283,7 @@ public class CreepyMonsterManager : MonoBehaviour
 			
 			if (Health <= 0) {
 				Health = 0;
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
 				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				

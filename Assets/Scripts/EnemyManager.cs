@@ -31,9 +31,9 @@ public class EnemyManager : MonoBehaviour
 				Destroy (SpawerParticleSystemFinder);
 			
 				RandomCharacter = Random.Range (0, Characters.Length);
-				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation) as GameObject;
+				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation);
 			
-				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation)as GameObject;
+				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation);
 			
 				CloseEachOther = Vector3.Distance (CharacterFinder.transform.position, GameObject.FindGameObjectWithTag ("Player").transform.position);
 			
@@ -51,9 +51,9 @@ public class EnemyManager : MonoBehaviour
 				Destroy (SpawerParticleSystemFinder);
 				
 				RandomCharacter = Random.Range (0, Characters.Length);
-				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation) as GameObject;
+				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation);
 				
-				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation)as GameObject;
+				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation);
 				
 				SpawerTimer = 0;
 			}
@@ -66,9 +66,9 @@ public class EnemyManager : MonoBehaviour
 				Destroy (SpawerParticleSystemFinder);
 				
 				RandomCharacter = Random.Range (0, Characters.Length);
-				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation) as GameObject;
+				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation);
 				
-				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation)as GameObject;
+				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation);
 				
 				SpawerTimer = 0;
 			}
@@ -81,9 +81,9 @@ public class EnemyManager : MonoBehaviour
 				Destroy (SpawerParticleSystemFinder);
 				
 				RandomCharacter = Random.Range (0, Characters.Length);
-				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation) as GameObject;
+				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation);
 				
-				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation)as GameObject;
+				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation);
 				
 				SpawerTimer = 0;
 			}
@@ -96,9 +96,9 @@ public class EnemyManager : MonoBehaviour
 				Destroy (SpawerParticleSystemFinder);
 				
 				RandomCharacter = Random.Range (0, Characters.Length);
-				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation) as GameObject;
+				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation);
 				
-				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation)as GameObject;
+				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation);
 				
 				SpawerTimer = 0;
 			}
@@ -111,9 +111,9 @@ public class EnemyManager : MonoBehaviour
 				Destroy (SpawerParticleSystemFinder);
 				
 				RandomCharacter = Random.Range (0, Characters.Length);
-				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation) as GameObject;
+				CharacterFinder = Instantiate (Characters [RandomCharacter], GetRandomLocation (), Characters [RandomCharacter].transform.rotation);
 				
-				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation)as GameObject;
+				SpawerParticleSystemFinder = Instantiate (SpawerParticleSystem, CharacterFinder.transform.position, CharacterFinder.transform.rotation);
 				
 				SpawerTimer = 0;
 			}

@@ -168,7 +168,7 @@ public class FatManager : MonoBehaviour
 				if (Health <= 0) {
 					Health = 0;
 					
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					
 					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					
@@ -193,7 +193,7 @@ public class FatManager : MonoBehaviour
 				
 				if (Health <= 0) {
 					Health = 0;
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					
 					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					
@@ -218,7 +218,7 @@ public class FatManager : MonoBehaviour
 				
 				if (Health <= 0) {
 					Health = 0;
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					
 					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					
@@ -245,7 +245,7 @@ public class FatManager : MonoBehaviour
 			
 			if (Health <= 0) {
 				Health = 0;
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
 				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				EnemyAnimations.Play ("Dead");
@@ -269,7 +269,7 @@ public class FatManager : MonoBehaviour
 			
 			if (Health <= 0) {
 				Health = 0;
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
 				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
@@ -294,7 +294,7 @@ public class FatManager : MonoBehaviour
 			
 			if (Health <= 0) {
 				Health = 0;
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
 				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				EnemyAnimations.Play ("Dead");

@@ -146,7 +146,7 @@ public class KillerClownManager : MonoBehaviour {
 				Debug.Log ("Attack Zombie Hand");	
 				if (Health <= 0) {
 					Health = 0;
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					EnemyAnimations.Play ("Dying");
 					PlayerPrefs.SetInt ("KillingZombiesSave", (PlayerPrefs.GetInt ("KillingZombiesSave")) + 1);
@@ -160,7 +160,7 @@ public class KillerClownManager : MonoBehaviour {
 				Debug.Log ("Attack Zombie Knif");
 				if (Health <= 0) {
 					Health = 0;
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					EnemyAnimations.Play ("Dying");
 					PlayerPrefs.SetInt ("KillingZombiesSave", (PlayerPrefs.GetInt ("KillingZombiesSave")) + 1);
@@ -174,7 +174,7 @@ public class KillerClownManager : MonoBehaviour {
 				Debug.Log ("Attack Zombie Axe");
 				if (Health <= 0) {
 					Health = 0;
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					EnemyAnimations.Play ("Dying");
 					PlayerPrefs.SetInt ("KillingZombiesSave", (PlayerPrefs.GetInt ("KillingZombiesSave")) + 1);
@@ -190,7 +190,7 @@ public class KillerClownManager : MonoBehaviour {
 			Debug.Log ("Attack Zombie Dynamite");
 			if (Health <= 0) {
 				Health = 0;
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				EnemyAnimations.Play ("Dying");
 				PlayerPrefs.SetInt ("KillingZombiesSave", (PlayerPrefs.GetInt ("KillingZombiesSave")) + 1);
@@ -205,7 +205,7 @@ public class KillerClownManager : MonoBehaviour {
 			Debug.Log ("Attack Zombie Colt 1");
 			if (Health <= 0) {
 				Health = 0;
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				EnemyAnimations.Play ("Dying");
 				PlayerPrefs.SetInt ("KillingZombiesSave", (PlayerPrefs.GetInt ("KillingZombiesSave")) + 1);
@@ -220,7 +220,7 @@ public class KillerClownManager : MonoBehaviour {
 			Debug.Log ("Attack Zombie Colt 2");
 			if (Health <= 0) {
 				Health = 0;
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				EnemyAnimations.Play ("Dying");
 				PlayerPrefs.SetInt ("KillingZombiesSave", (PlayerPrefs.GetInt ("KillingZombiesSave")) + 1);

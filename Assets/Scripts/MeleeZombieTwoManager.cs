@@ -151,7 +151,7 @@ public class MeleeZombieTwoManager : MonoBehaviour
                 if (Health <= 0)
                 {
                     Health = 0;
-                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                     BloodParticleSystemFinder.transform.parent = gameObject.transform;
                     EnemyAnimations.Play("deathanimation");
                     PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -168,7 +168,7 @@ public class MeleeZombieTwoManager : MonoBehaviour
                 if (Health <= 0)
                 {
                     Health = 0;
-                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                     BloodParticleSystemFinder.transform.parent = gameObject.transform;
                     EnemyAnimations.Play("deathanimation");
                     PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -184,7 +184,7 @@ public class MeleeZombieTwoManager : MonoBehaviour
                 if (Health <= 0)
                 {
                     Health = 0;
-                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                     BloodParticleSystemFinder.transform.parent = gameObject.transform;
                     EnemyAnimations.Play("deathanimation");
                     PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -202,7 +202,7 @@ public class MeleeZombieTwoManager : MonoBehaviour
             if (Health <= 0)
             {
                 Health = 0;
-                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                 BloodParticleSystemFinder.transform.parent = gameObject.transform;
                 EnemyAnimations.Play("deathanimation");
                 PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -219,7 +219,7 @@ public class MeleeZombieTwoManager : MonoBehaviour
             if (Health <= 0)
             {
                 Health = 0;
-                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                 BloodParticleSystemFinder.transform.parent = gameObject.transform;
                 EnemyAnimations.Play("deathanimation");
                 PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -236,7 +236,7 @@ public class MeleeZombieTwoManager : MonoBehaviour
             if (Health <= 0)
             {
                 Health = 0;
-                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                 BloodParticleSystemFinder.transform.parent = gameObject.transform;
                 EnemyAnimations.Play("deathanimation");
                 PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);

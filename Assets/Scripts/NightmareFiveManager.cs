@@ -263,9 +263,9 @@ if (RandomeAnim3 == 0) {
 					
 					Health = 0f;
 					
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					
-					BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					
 if (RandomeAnim4 == 0) {
 						
@@ -298,9 +298,9 @@ if (RandomeAnim4 == 0) {
 					
 					Health = 0f;
 					
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					
-					BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					
 if (RandomeAnim4 == 0) {
 						
@@ -333,9 +333,9 @@ if (RandomeAnim4 == 0) {
 					
 					Health = 0f;
 					
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					
-					BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 					
 if (RandomeAnim4 == 0) {
 						
@@ -369,9 +369,9 @@ if (RandomeAnim4 == 0) {
 				
 				Health = 0f;
 				
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
-				BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
 if (RandomeAnim4 == 0) {
 					
@@ -404,9 +404,9 @@ if (RandomeAnim4 == 0) {
 				
 				Health = 0f;
 				
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
-				BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
 				if (RandomeAnim4 == 0) {
 					
@@ -438,9 +438,9 @@ if (RandomeAnim4 == 0) {
 				
 				Health = 0f;
 				
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
-				BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
 if (RandomeAnim4 == 0) {
 					

@@ -261,9 +261,9 @@ public class NightmareFourManager : MonoBehaviour
 
 					Health = 0f;
 				
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
-					BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
 					if (RandomeAnim1 == 0) {
 					
@@ -296,9 +296,9 @@ public class NightmareFourManager : MonoBehaviour
 
 					Health = 0f;
 				
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
-					BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
 					if (RandomeAnim1 == 0) {
 					
@@ -331,9 +331,9 @@ public class NightmareFourManager : MonoBehaviour
 
 					Health = 0f;
 				
-					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+					BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
-					BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+					BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
 					if (RandomeAnim1 == 0) {
 					
@@ -367,9 +367,9 @@ public class NightmareFourManager : MonoBehaviour
 
 				Health = 0f;
 				
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
-				BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
 				if (RandomeAnim1 == 0) {
 					
@@ -402,9 +402,9 @@ public class NightmareFourManager : MonoBehaviour
 
 				Health = 0f;
 				
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
-				BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
 				if (RandomeAnim1 == 0) {
 					
@@ -436,9 +436,9 @@ public class NightmareFourManager : MonoBehaviour
 
 				Health = 0f;
 				
-				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation)as GameObject;
+				BloodParticleSystemFinder = Instantiate (BloodParticleSystem, this.gameObject.transform.position, this.gameObject.transform.rotation);
 				
-				BloodParticleSystemFinder.transform.parent = this.gameObject.transform.transform;
+				BloodParticleSystemFinder.transform.parent = this.gameObject.transform;
 				
 				if (RandomeAnim1 == 0) {
 					

@@ -160,7 +160,7 @@ public class NightmareThreeManager : MonoBehaviour
                     if (Health <= 0)
                     {
                         Health = 0;
-                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                         BloodParticleSystemFinder.transform.parent = gameObject.transform;
                         if (RandomeAnim3 == 0)
                         {
@@ -186,7 +186,7 @@ public class NightmareThreeManager : MonoBehaviour
                     if (Health <= 0)
                     {
                         Health = 0;
-                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                         BloodParticleSystemFinder.transform.parent = gameObject.transform;
                         if (RandomeAnim3 == 0)
                         {
@@ -212,7 +212,7 @@ public class NightmareThreeManager : MonoBehaviour
                     if (Health <= 0)
                     {
                         Health = 0;
-                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                         BloodParticleSystemFinder.transform.parent = gameObject.transform;
                         if (RandomeAnim3 == 0)
                         {
@@ -239,7 +239,7 @@ public class NightmareThreeManager : MonoBehaviour
                 if (Health <= 0)
                 {
                     Health = 0;
-                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                     BloodParticleSystemFinder.transform.parent = gameObject.transform;
                     if (RandomeAnim3 == 0)
                     {
@@ -265,7 +265,7 @@ public class NightmareThreeManager : MonoBehaviour
                 if (Health <= 0)
                 {
                     Health = 0;
-                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                     BloodParticleSystemFinder.transform.parent = gameObject.transform;
                     if (RandomeAnim3 == 0)
                     {
@@ -291,7 +291,7 @@ public class NightmareThreeManager : MonoBehaviour
                 if (Health <= 0)
                 {
                     Health = 0;
-                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                     BloodParticleSystemFinder.transform.parent = gameObject.transform;
                     if (RandomeAnim3 == 0)
                     {

@@ -162,7 +162,7 @@ public class NightmareTwoManager : MonoBehaviour
                     if (Health <= 0)
                     {
                         Health = 0;
-                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                         BloodParticleSystemFinder.transform.parent = gameObject.transform;
                         EnemyAnimations.Play("NC2_Armat|thc2_fall");
                         PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -181,7 +181,7 @@ public class NightmareTwoManager : MonoBehaviour
                     if (Health <= 0)
                     {
                         Health = 0;
-                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                         BloodParticleSystemFinder.transform.parent = gameObject.transform;
                         EnemyAnimations.Play("NC2_Armat|thc2_fall");
                         PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -200,7 +200,7 @@ public class NightmareTwoManager : MonoBehaviour
                     if (Health <= 0)
                     {
                         Health = 0;
-                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                        BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                         BloodParticleSystemFinder.transform.parent = gameObject.transform;
                         EnemyAnimations.Play("NC2_Armat|thc2_fall");
                         PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -220,7 +220,7 @@ public class NightmareTwoManager : MonoBehaviour
                 if (Health <= 0)
                 {
                     Health = 0;
-                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                     BloodParticleSystemFinder.transform.parent = gameObject.transform;
                     EnemyAnimations.Play("NC2_Armat|thc2_fall");
                     PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -239,7 +239,7 @@ public class NightmareTwoManager : MonoBehaviour
                 if (Health <= 0)
                 {
                     Health = 0;
-                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                     BloodParticleSystemFinder.transform.parent = gameObject.transform;
                     EnemyAnimations.Play("NC2_Armat|thc2_fall");
                     PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -258,7 +258,7 @@ public class NightmareTwoManager : MonoBehaviour
                 if (Health <= 0)
                 {
                     Health = 0;
-                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                    BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                     BloodParticleSystemFinder.transform.parent = gameObject.transform;
                     EnemyAnimations.Play("NC2_Armat|thc2_fall");
                     PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);

@@ -147,7 +147,7 @@ public class NurseTwoManager : MonoBehaviour {
 				if(Health <= 0)
 				{
 					Health = 0;
-					BloodParticleSystemFinder = (GameObject)Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
+					BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
 					BloodParticleSystemFinder.transform.parent = gameObject.transform;
 					EnemyAnimations.Play("hit_front");
 					PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -163,7 +163,7 @@ public class NurseTwoManager : MonoBehaviour {
 				if(Health <= 0)
 				{
 					Health = 0;
-					BloodParticleSystemFinder = (GameObject)Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
+					BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
 					BloodParticleSystemFinder.transform.parent = gameObject.transform;
 					EnemyAnimations.Play("hit_front");
 					PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -179,7 +179,7 @@ public class NurseTwoManager : MonoBehaviour {
 				if(Health <= 0)
 				{
 					Health = 0;
-					BloodParticleSystemFinder = (GameObject)Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
+					BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
 					BloodParticleSystemFinder.transform.parent = gameObject.transform;
 					EnemyAnimations.Play("hit_front");
 					PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -196,7 +196,7 @@ public class NurseTwoManager : MonoBehaviour {
 			if(Health <= 0)
 			{
 				Health = 0;
-				BloodParticleSystemFinder = (GameObject)Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
+				BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
 				BloodParticleSystemFinder.transform.parent = gameObject.transform;
 				EnemyAnimations.Play("hit_front");
 				PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -212,7 +212,7 @@ public class NurseTwoManager : MonoBehaviour {
 			if(Health <= 0)
 			{
 				Health = 0;
-				BloodParticleSystemFinder = (GameObject)Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
+				BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
 				BloodParticleSystemFinder.transform.parent = gameObject.transform;
 				EnemyAnimations.Play("hit_front");
 				PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -228,7 +228,7 @@ public class NurseTwoManager : MonoBehaviour {
 			if(Health <= 0)
 			{
 				Health = 0;
-				BloodParticleSystemFinder = (GameObject)Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
+				BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
 				BloodParticleSystemFinder.transform.parent = gameObject.transform;
 				EnemyAnimations.Play("hit_front");
 				PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);

@@ -149,7 +149,7 @@ public class ZourlasManager : MonoBehaviour {
             {
                 Health = 0;
 
-                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                 BloodParticleSystemFinder.transform.parent = gameObject.transform;
 
                 PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -168,7 +168,7 @@ public class ZourlasManager : MonoBehaviour {
             {
                 Health = 0;
 
-                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                 BloodParticleSystemFinder.transform.parent = gameObject.transform;
 
                 PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -187,7 +187,7 @@ public class ZourlasManager : MonoBehaviour {
             {
                 Health = 0;
 
-                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                 BloodParticleSystemFinder.transform.parent = gameObject.transform;
 
                 PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -206,7 +206,7 @@ public class ZourlasManager : MonoBehaviour {
             {
                 Health = 0;
 
-                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                 BloodParticleSystemFinder.transform.parent = gameObject.transform;
 
                 PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -225,7 +225,7 @@ public class ZourlasManager : MonoBehaviour {
             {
                 Health = 0;
 
-                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                 BloodParticleSystemFinder.transform.parent = gameObject.transform;
 
                 PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
@@ -244,7 +244,7 @@ public class ZourlasManager : MonoBehaviour {
             {
                 Health = 0;
 
-                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+                BloodParticleSystemFinder = Instantiate(BloodParticleSystem, gameObject.transform.position, gameObject.transform.rotation);
                 BloodParticleSystemFinder.transform.parent = gameObject.transform;
 
                 PlayerPrefs.SetInt("KillingZombiesSave", PlayerPrefs.GetInt("KillingZombiesSave") + 1);
